@@ -1,0 +1,101 @@
+namespace CommonSelectorsModel {
+    using System;
+    using System.Collections;
+
+    using System.Runtime.InteropServices;
+    using System.Runtime.InteropServices.ComTypes;
+    using System.Security.Permissions;
+
+
+    internal sealed partial class _ISelectorEvents_EventProvider : _ISelectorEvents_Event, IDisposable   
+    {
+        private WeakReference m_wkConnectionPointContainer;
+        private ArrayList m_aEventSinkHelpers;
+        private IConnectionPoint m_ConnectionPoint;
+
+        private void Init()
+        {
+            IConnectionPoint pConnectionPoint = null;
+            Guid guid = new Guid( new Byte[] { 121, 110, 100, 175, 202, 42, 135, 75, 166, 127, 105, 77, 48, 207, 222, 230 });
+            ((IConnectionPointContainer) m_wkConnectionPointContainer.Target).FindConnectionPoint(ref guid, out pConnectionPoint);
+            m_ConnectionPoint = (IConnectionPoint) pConnectionPoint;
+            m_aEventSinkHelpers = new ArrayList();
+        }
+
+        public void add_ExpandPath(_ISelectorEvents_ExpandPathEventHandler A_1)
+        {
+            lock (this)
+            {
+                if (m_ConnectionPoint == null)
+                {
+                    Init();
+                }
+                _ISelectorEvents_SinkHelper wSinkHelper = new _ISelectorEvents_SinkHelper();
+                int dwCookie = 0;
+                // Advise returns the cookie Unadvise needs; each added handler gets its own sink
+                // and cookie, so adding one delegate twice registers two sinks.
+                m_ConnectionPoint.Advise(wSinkHelper, out dwCookie);
+                wSinkHelper.m_dwCookie = dwCookie;
+                wSinkHelper.m_ExpandPathDelegate = A_1;
+                m_aEventSinkHelpers.Add(wSinkHelper);
+            }
+        }
+
+        public void remove_ExpandPath(_ISelectorEvents_ExpandPathEventHandler A_1)
+        {
+            lock (this)
+            {
+                // Null before the first add and after the last removal, so removing then does
+                // nothing.
+                if (m_aEventSinkHelpers != null)
+                {
+                    int wCookieCount = m_aEventSinkHelpers.Count;
+                    int wIndex = 0;
+                    if (0 < wCookieCount)
+                    {
+                        do
+                        {
+                            _ISelectorEvents_SinkHelper wSinkHelper = (_ISelectorEvents_SinkHelper) m_aEventSinkHelpers[wIndex];
+                            // Only the first matching sink is removed, so duplicates need one
+                            // removal each; an unknown handler changes nothing.
+                            if (wSinkHelper.m_ExpandPathDelegate != null && wSinkHelper.m_ExpandPathDelegate.Equals(A_1))
+                            {
+                                m_aEventSinkHelpers.RemoveAt(wIndex);
+                                m_ConnectionPoint.Unadvise(wSinkHelper.m_dwCookie);
+                                // wCookieCount was read before RemoveAt, so 1 means the list is
+                                // now empty: the connection point is released and both fields are
+                                // nulled, letting the next add call Init again.
+                                if (wCookieCount == 1)
+                                {
+                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    m_ConnectionPoint = null;
+                                    m_aEventSinkHelpers = null;
+                                }
+                                break;
+                            }
+                            wIndex++;
+                        }
+                        while (wIndex < wCookieCount);
+                    }
+                }
+            }
+        }
+
+        public _ISelectorEvents_EventProvider(Object A_1)
+        {
+            // A weak reference keeps this provider from holding the COM object alive.
+            m_wkConnectionPointContainer = new WeakReference((IConnectionPointContainer) A_1, false);
+        }
+
+        public void Dispose()
+        {
+            Finalize();
+            GC.SuppressFinalize(this);
+        }
+
+
+
+    }
+
+
+}
