@@ -4,6 +4,11 @@ namespace CommonSelectorsModel
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
 
+    [ComImport, Guid("5ebe82fa-c376-4086-97ef-5692d8a624b7"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable)]
+    public interface IQualifiers
+    {
+    }
+
     /// <summary>
     /// COM dual interface extending IQualifiers; member order and DispIds must match the type
     /// library, since early-bound callers use vtable slots and late-bound callers use the DispIds.
@@ -67,6 +72,16 @@ namespace CommonSelectorsModel
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall), DispId(1)]
         void ExpandPath([MarshalAs(UnmanagedType.BStr), In] string path, [MarshalAs(UnmanagedType.BStr)] out string expandedPath);
+    }
+
+    /// <summary>
+    /// .NET event view of _ISelectorEvents; the runtime creates the provider named here for a
+    /// component's object.
+    /// </summary>
+    [ComEventInterface(typeof(_ISelectorEvents), typeof(_ISelectorEvents_EventProvider))]
+    public interface _ISelectorEvents_Event
+    {
+        event _ISelectorEvents_ExpandPathEventHandler ExpandPath;
     }
 
     [ComVisible(false)]

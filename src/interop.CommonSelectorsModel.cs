@@ -93,8 +93,49 @@ namespace CommonSelectorsModel {
             GC.SuppressFinalize(this);
         }
 
+        event _ISelectorEvents_ExpandPathEventHandler _ISelectorEvents_Event.ExpandPath
+        {
+            add { add_ExpandPath(value); }
+            remove { remove_ExpandPath(value); }
+        }
 
+        public void Finalize()
+        {
+            try
+            {
+                // Null before the first add and after the last removal: nothing is advised then.
+                if (m_ConnectionPoint != null)
+                {
+                    foreach (_ISelectorEvents_SinkHelper wSinkHelper in m_aEventSinkHelpers)
+                    {
+                        m_ConnectionPoint.Unadvise(wSinkHelper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+    }
 
+    /// <summary>
+    /// The sink that add_ExpandPath advises; the component calls its ExpandPath, which hands the
+    /// handler's expanded path back.
+    /// </summary>
+    internal sealed class _ISelectorEvents_SinkHelper : _ISelectorEvents
+    {
+        public _ISelectorEvents_ExpandPathEventHandler m_ExpandPathDelegate;
+        public int m_dwCookie;
+
+        public void ExpandPath(string path, out string expandedPath)
+        {
+            expandedPath = null;
+            if (m_ExpandPathDelegate != null)
+            {
+                m_ExpandPathDelegate(path, out expandedPath);
+            }
+        }
     }
 
 
