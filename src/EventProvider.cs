@@ -22,7 +22,7 @@ namespace CommonSelectorsModel {
             m_aEventSinkHelpers = new ArrayList();
         }
 
-        public void add_ExpandPath(_ISelectorEvents_ExpandPathEventHandler A_1)
+        public void add_ExpandPath(_ISelectorEvents_ExpandPathEventHandler handler)
         {
             lock (this)
             {
@@ -36,12 +36,12 @@ namespace CommonSelectorsModel {
                 // and cookie, so adding one delegate twice registers two sinks.
                 m_ConnectionPoint.Advise(wSinkHelper, out dwCookie);
                 wSinkHelper.m_dwCookie = dwCookie;
-                wSinkHelper.m_ExpandPathDelegate = A_1;
+                wSinkHelper.m_ExpandPathDelegate = handler;
                 m_aEventSinkHelpers.Add(wSinkHelper);
             }
         }
 
-        public void remove_ExpandPath(_ISelectorEvents_ExpandPathEventHandler A_1)
+        public void remove_ExpandPath(_ISelectorEvents_ExpandPathEventHandler handler)
         {
             lock (this)
             {
@@ -58,7 +58,7 @@ namespace CommonSelectorsModel {
                             _ISelectorEvents_SinkHelper wSinkHelper = (_ISelectorEvents_SinkHelper) m_aEventSinkHelpers[wIndex];
                             // Only the first matching sink is removed, so duplicates need one
                             // removal each; an unknown handler changes nothing.
-                            if (wSinkHelper.m_ExpandPathDelegate != null && wSinkHelper.m_ExpandPathDelegate.Equals(A_1))
+                            if (wSinkHelper.m_ExpandPathDelegate != null && wSinkHelper.m_ExpandPathDelegate.Equals(handler))
                             {
                                 m_aEventSinkHelpers.RemoveAt(wIndex);
                                 m_ConnectionPoint.Unadvise(wSinkHelper.m_dwCookie);
@@ -81,10 +81,10 @@ namespace CommonSelectorsModel {
             }
         }
 
-        public _ISelectorEvents_EventProvider(Object A_1)
+        public _ISelectorEvents_EventProvider(Object connectionPointContainer)
         {
             // A weak reference keeps this provider from holding the COM object alive.
-            m_wkConnectionPointContainer = new WeakReference((IConnectionPointContainer) A_1, false);
+            m_wkConnectionPointContainer = new WeakReference((IConnectionPointContainer) connectionPointContainer, false);
         }
 
         public void Dispose()
