@@ -16,7 +16,7 @@ namespace CommonSelectorsModel {
         private void Init()
         {
             IConnectionPoint pConnectionPoint = null;
-            Guid guid = new Guid( new Byte[] { 121, 110, 100, 175, 202, 42, 135, 75, 166, 127, 105, 77, 48, 207, 222, 230 });
+            Guid guid = typeof(_ISelectorEvents).GUID;
             ((IConnectionPointContainer) m_wkConnectionPointContainer.Target).FindConnectionPoint(ref guid, out pConnectionPoint);
             m_ConnectionPoint = (IConnectionPoint) pConnectionPoint;
             m_aEventSinkHelpers = new ArrayList();
