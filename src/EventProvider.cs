@@ -15,10 +15,8 @@ namespace CommonSelectorsModel {
 
         private void Init()
         {
-            IConnectionPoint pConnectionPoint = null;
             Guid guid = typeof(_ISelectorEvents).GUID;
-            ((IConnectionPointContainer) m_wkConnectionPointContainer.Target).FindConnectionPoint(ref guid, out pConnectionPoint);
-            m_ConnectionPoint = (IConnectionPoint) pConnectionPoint;
+            ((IConnectionPointContainer) m_wkConnectionPointContainer.Target).FindConnectionPoint(ref guid, out m_ConnectionPoint);
             m_aEventSinkHelpers = new ArrayList();
         }
 
@@ -31,11 +29,9 @@ namespace CommonSelectorsModel {
                     Init();
                 }
                 _ISelectorEvents_SinkHelper wSinkHelper = new _ISelectorEvents_SinkHelper();
-                int dwCookie = 0;
                 // Advise returns the cookie Unadvise needs; each added handler gets its own sink
                 // and cookie, so adding one delegate twice registers two sinks.
-                m_ConnectionPoint.Advise(wSinkHelper, out dwCookie);
-                wSinkHelper.m_dwCookie = dwCookie;
+                m_ConnectionPoint.Advise(wSinkHelper, out wSinkHelper.m_dwCookie);
                 wSinkHelper.m_ExpandPathDelegate = handler;
                 m_aEventSinkHelpers.Add(wSinkHelper);
             }
