@@ -4,7 +4,6 @@ namespace CommonSelectorsModel {
 
     using System.Runtime.InteropServices;
     using System.Runtime.InteropServices.ComTypes;
-    using System.Security.Permissions;
 
 
     internal sealed partial class _ISelectorEvents_EventProvider : _ISelectorEvents_Event, IDisposable   
